@@ -6,6 +6,8 @@ namespace SonicsElixir
 {
 	public sealed partial class StopOptimizationDialog : Window
 	{
+		private bool _isClosing;
+
 		public StopOptimizationDialog()
 		{
 			InitializeComponent();
@@ -28,6 +30,13 @@ namespace SonicsElixir
 
 		private void StartCloseAnimation(Action onFinished)
 		{
+			// A second click or Escape while the dialog is already closing is ignored
+			if (_isClosing)
+			{
+				return;
+			}
+			_isClosing = true;
+
 			object closeResource = FindResource("CloseAnimation");
 			if (closeResource is System.Windows.Media.Animation.Storyboard closeAnim)
 			{
