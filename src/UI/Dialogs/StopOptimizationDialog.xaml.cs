@@ -1,6 +1,7 @@
 using System;
 using System.Windows;
 using System.Windows.Input;
+using System.Windows.Media.Animation;
 
 namespace SonicsElixir
 {
@@ -16,13 +17,13 @@ namespace SonicsElixir
 		private void OnDialogLoaded(object sender, RoutedEventArgs e)
 		{
 			// Play the entrance animation when the window is ready
-			if (FindResource("OpenAnimation") is System.Windows.Media.Animation.Storyboard openAnim)
+			if (FindResource("OpenAnimation") is Storyboard openAnim)
 			{
 				openAnim.Begin(this);
 			}
 
 			// Start the continuous pulse animation effect
-			if (FindResource("PulseAnimation") is System.Windows.Media.Animation.Storyboard pulseAnim)
+			if (FindResource("PulseAnimation") is Storyboard pulseAnim)
 			{
 				pulseAnim.Begin(this, true);
 			}
@@ -37,15 +38,14 @@ namespace SonicsElixir
 			}
 			_isClosing = true;
 
-			object closeResource = FindResource("CloseAnimation");
-			if (closeResource is System.Windows.Media.Animation.Storyboard closeAnim)
+			if (FindResource("CloseAnimation") is Storyboard closeAnim)
 			{
 				// Attach an anonymous event handler that fires when the animation finishes
 				EventHandler handler = null!;
 				handler = (s, e) =>
 				{
 					closeAnim.Completed -= handler; // Remove the event handler when done
-					onFinished?.Invoke();
+					onFinished();
 				};
 
 				closeAnim.Completed += handler;
@@ -54,7 +54,7 @@ namespace SonicsElixir
 			else
 			{
 				// If animation is unavailable, perform cleanup immediately
-				onFinished?.Invoke();
+				onFinished();
 			}
 		}
 
