@@ -179,17 +179,17 @@ namespace SonicsElixir
 
             private static Style CreateDialogButtonStyle()
             {
-                var style = new Style(typeof(System.Windows.Controls.Button));
-                style.Setters.Add(new Setter(System.Windows.Controls.Button.ForegroundProperty, Brushes.White));
-                style.Setters.Add(new Setter(System.Windows.Controls.Button.FontSizeProperty, 16.0));
-                style.Setters.Add(new Setter(System.Windows.Controls.Button.FontWeightProperty, FontWeights.SemiBold));
-                style.Setters.Add(new Setter(System.Windows.Controls.Button.CursorProperty, System.Windows.Input.Cursors.Hand));
-                style.Setters.Add(new Setter(System.Windows.Controls.Button.MarginProperty, new Thickness(5)));
-                style.Setters.Add(new Setter(System.Windows.Controls.Button.MinWidthProperty, 120.0));
-                style.Setters.Add(new Setter(System.Windows.Controls.Button.MinHeightProperty, 40.0));
-                style.Setters.Add(new Setter(System.Windows.Controls.Button.PaddingProperty, new Thickness(10, 5, 10, 5)));
+                var style = new Style(typeof(Button));
+                style.Setters.Add(new Setter(Button.ForegroundProperty, Brushes.White));
+                style.Setters.Add(new Setter(Button.FontSizeProperty, 16.0));
+                style.Setters.Add(new Setter(Button.FontWeightProperty, FontWeights.SemiBold));
+                style.Setters.Add(new Setter(Button.CursorProperty, Cursors.Hand));
+                style.Setters.Add(new Setter(Button.MarginProperty, new Thickness(5)));
+                style.Setters.Add(new Setter(Button.MinWidthProperty, 120.0));
+                style.Setters.Add(new Setter(Button.MinHeightProperty, 40.0));
+                style.Setters.Add(new Setter(Button.PaddingProperty, new Thickness(10, 5, 10, 5)));
 
-                var template = new ControlTemplate(typeof(System.Windows.Controls.Button));
+                var template = new ControlTemplate(typeof(Button));
                 var border = new FrameworkElementFactory(typeof(Border), "border");
                 border.SetValue(Border.CornerRadiusProperty, new CornerRadius(12));
                 border.SetValue(Border.BackgroundProperty, new SolidColorBrush((Color)ColorConverter.ConvertFromString("#FF007FFF")));
@@ -197,8 +197,8 @@ namespace SonicsElixir
                 border.SetValue(Border.BorderThicknessProperty, new Thickness(3));
 
                 var content = new FrameworkElementFactory(typeof(ContentPresenter));
-                content.SetValue(FrameworkElement.HorizontalAlignmentProperty, System.Windows.HorizontalAlignment.Center);
-                content.SetValue(FrameworkElement.VerticalAlignmentProperty, System.Windows.VerticalAlignment.Center);
+                content.SetValue(FrameworkElement.HorizontalAlignmentProperty, HorizontalAlignment.Center);
+                content.SetValue(FrameworkElement.VerticalAlignmentProperty, VerticalAlignment.Center);
                 border.AppendChild(content);
                 template.VisualTree = border;
 
@@ -206,11 +206,11 @@ namespace SonicsElixir
                 hoverTrigger.Setters.Add(new Setter(Border.BackgroundProperty, new SolidColorBrush((Color)ColorConverter.ConvertFromString("#FF008FFF")), "border"));
                 template.Triggers.Add(hoverTrigger);
 
-                var pressedTrigger = new Trigger { Property = System.Windows.Controls.Primitives.ButtonBase.IsPressedProperty, Value = true };
+                var pressedTrigger = new Trigger { Property = Button.IsPressedProperty, Value = true };
                 pressedTrigger.Setters.Add(new Setter(Border.BackgroundProperty, new SolidColorBrush((Color)ColorConverter.ConvertFromString("#FF005F7F")), "border"));
                 template.Triggers.Add(pressedTrigger);
 
-                style.Setters.Add(new Setter(System.Windows.Controls.Control.TemplateProperty, template));
+                style.Setters.Add(new Setter(Control.TemplateProperty, template));
 
                 return style;
             }
